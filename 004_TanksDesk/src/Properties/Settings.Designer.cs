@@ -1,0 +1,8 @@
+namespace TanksDesk.Properties {
+    
+    
+    internal sealed partial class Settings {
+        public Settings() {
+        }
+    }
+}
