@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using SelsaLin;
 
 namespace CalcCalorie
 {
@@ -567,7 +568,7 @@ namespace CalcCalorie
         static SelsaLin.DBItem.ActionWithDupl GetActionWithDupl(SelsaLin.DBItem oldItem, SelsaLin.DBItem newItem)
         {
             if (newItem.Ext == "")
-                return SelsaLin.DBItem.ActionWithDupl.Merge;
+                return SelsaLin.DBItem.ActionWithDupl.AppendItems;
 
             Dish so = (Dish)oldItem;
             Dish sn = (Dish)newItem;
@@ -577,7 +578,7 @@ namespace CalcCalorie
             str += "НОВОЕ БЛЮДО:\r\n\t'" + sn.FPath + "\'\r\n\t[" + sn.ToString() + "]";
             DialogResult ret = MessageBox.Show(str, "Перемещение", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
             if (ret == DialogResult.No)
-                return SelsaLin.DBItem.ActionWithDupl.Skip;
+                return SelsaLin.DBItem.ActionWithDupl.NotReplase;
             else
                 return SelsaLin.DBItem.ActionWithDupl.Replace;
         }

@@ -1,0 +1,71 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// Test helpers: acts on modal windows from their own message loop, and reaches private members.
+    /// </summary>
+    static class Ui
+    {
+        /// <summary>Runs act on the first visible open form of type T, polling from a WinForms timer.
+        /// A failing act closes the form, so the test fails on its own asserts instead of hanging.</summary>
+        public static void When<T>(Action<T> act) where T : Form
+        {
+            When(f => f is T, f => act((T)f));
+        }
+
+        /// <summary>Answers the next message box, and hands what it said to text.</summary>
+        public static void Answer(DialogResult answer, Action<string> text = null)
+        {
+            When(f => f.GetType().Name == "MessageBoxForm", f =>
+            {
+                if (text != null) text((string)Field(f, "msgbox_text"));
+                f.DialogResult = answer;
+            });
+        }
+
+        static void When(Func<Form, bool> match, Action<Form> act)
+        {
+            Timer t = new Timer();
+            t.Interval = 30;
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (match(f) && f.Visible)
+                    {
+                        t.Stop();
+                        t.Dispose();
+                        try
+                        {
+                            act(f);
+                        }
+                        catch (Exception ex)
+                        {
+                            // an exception left in the message loop would open a dialog and hang
+                            Console.WriteLine(ex);
+                            f.Close();
+                        }
+                        return;
+                    }
+            };
+            t.Start();
+        }
+
+        public static T Ctl<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        public static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+        }
+    }
+}
