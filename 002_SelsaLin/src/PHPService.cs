@@ -228,7 +228,7 @@ namespace SelsaLin
             try
             {
                 // таймаут
-                if (th != null && th.ThreadState == ThreadState.Running)
+                if (th != null && th.IsAlive)
                 {
                     if (DateTime.Now >= dtTimeOut)
                     {
