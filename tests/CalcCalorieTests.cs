@@ -1,52 +1,323 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using CalcCalorie;
+using SelsaLin;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// CalcCalorie's jobs through Form1 and its dialogs as the program joins them. Catalog.db and the
+    /// Save folder live beside the tests, as beside the exe.
+    /// </summary>
     public class CalcCalorieTests : IDisposable
     {
         static readonly string Dir = Application.StartupPath;
         static readonly string DbPath = Path.Combine(Dir, "Catalog.db");
         static readonly string SaveDir = Path.Combine(Dir, "Save");
+        readonly List<Form> forms = new List<Form>();
 
         public CalcCalorieTests()
         {
-            Dispose();
+            Clean();
+            DBItem.LoadRec = DishStorage.LoadRec;
         }
 
         public void Dispose()
+        {
+            foreach (Form f in forms) f.Dispose();
+            Clean();
+        }
+
+        static void Clean()
         {
             foreach (string f in new[] { DbPath, Path.Combine(Dir, "DishList.dsh"), Path.Combine(Dir, "DishList.dshOld") })
                 if (File.Exists(f)) File.Delete(f);
             if (Directory.Exists(SaveDir)) Directory.Delete(SaveDir, true);
         }
 
-        static DIR Catalog()
+        Form1 Start()
+        {
+            Form1 frm = new Form1();
+            forms.Add(frm);
+            return frm;
+        }
+
+        /// <summary>Супы: Борщ (50 kcal, Б 2, Ж 3, У unknown); Каши: Гречка (100, 4, 1, 20), Овсянка (90, 3, 2, 15).</summary>
+        static void SaveCatalog()
         {
             DIR db = new DIR("", null);
-            DIR soups = new DIR("Супы", db);
+            DIR soups = new DIR("Супы", db), grains = new DIR("Каши", db);
+            db.Items.Add(grains);
             db.Items.Add(soups);
             soups.Items.Add(new Dish("Борщ", soups, 50, 2, 3, -1));
-            return db;
+            grains.Items.Add(new Dish("Гречка", grains, 100, 4, 1, 20));
+            grains.Items.Add(new Dish("Овсянка", grains, 90, 3, 2, 15));
+            DishStorage.SaveDB(db, DbPath);
+        }
+
+        static EListBox Meals(Form1 f)
+        {
+            return Ui.Ctl<EListBox>(f, "lbRec");
+        }
+
+        static EListBox Dishes(Form1 f)
+        {
+            return Ui.Ctl<EListBox>(f, "lbList");
+        }
+
+        static string[] Texts(EListBox lb)
+        {
+            return lb.Itm.Select(i => i.Str).ToArray();
+        }
+
+        static Dish Day(Form1 f)
+        {
+            return (Dish)Ui.Field(f, "day");
+        }
+
+        static string Text(Control f, string name)
+        {
+            return Ui.Ctl<Label>(f, name).Text;
+        }
+
+        static void Click(object frm, string handler)
+        {
+            Ui.Call(frm, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Types text into the next value dialog and presses OK. If the dialog refuses it, refused
+        /// gets its message and the dialog is cancelled.
+        /// </summary>
+        static void Enter(string text, Action<string> refused = null, Action<string> offered = null)
+        {
+            Ui.When<FormEditValue>(f =>
+            {
+                TextBox txb = Ui.Ctl<TextBox>(f, "txbValue");
+                if (offered != null) offered(txb.Text);
+                txb.Text = text;
+                Ui.Ctl<Button>(f, "btnOk").PerformClick();
+                if (f.Visible)
+                {
+                    if (refused != null) refused(Ui.Ctl<Label>(f, "lblMessage").Text);
+                    Ui.Ctl<Button>(f, "btnCancel").PerformClick();
+                }
+            });
+        }
+
+        /// <summary>Drags row from to row to with the mouse, as a user reorders an EListBox.</summary>
+        static void Drag(EListBox lb, int from, int to)
+        {
+            object im = Ui.Field(lb, "im");
+            Ui.Call(lb, "im_MouseDown", im, new MouseEventArgs(MouseButtons.Left, 1, 5, from * lb.StepY + 5, 0));
+            Ui.Call(lb, "im_MouseMove", im, new MouseEventArgs(MouseButtons.Left, 0, 5, to * lb.StepY + 5, 0));
+            Ui.Call(lb, "im_MouseUp", im, new MouseEventArgs(MouseButtons.Left, 1, 5, to * lb.StepY + 5, 0));
+        }
+
+        static string DayFile(DateTime d)
+        {
+            return Path.Combine(SaveDir, d.ToString("yyyy_MM_dd") + ".DayNote");
+        }
+
+        /// <summary>
+        /// In the next catalogue dialog picks a dish and tries each mass in turn by double-click;
+        /// refused gets the messages of the masses refused.
+        /// </summary>
+        static void Pick(int folder, int dish, Action<string> refused, params string[] masses)
+        {
+            Ui.When<FormAddDish>(f =>
+            {
+                Ui.Ctl<ListView>(f, "lv1").Items[folder].Selected = true;
+                Ui.Ctl<ListView>(f, "lv2").Items[dish].Selected = true;
+                foreach (string m in masses)
+                {
+                    Enter(m, refused);
+                    Ui.Call(f, "lv2_MouseDoubleClick", null, null);
+                }
+                if (f.Visible) f.Close();
+            });
         }
 
         [Fact]
         public void StartCreatesSaveFolderAndLoadsCatalogue()
         {
-            SelsaLin.DBItem.LoadRec = DishStorage.LoadRec;
-            DishStorage.SaveDB(Catalog(), DbPath);
-            using (Form1 frm = new Form1())
+            SaveCatalog();
+            Form1 frm = Start();
+            Assert.True(Directory.Exists(SaveDir));
+            Assert.Equal(DateTime.Today.ToString("dd.MM.yyyy"), Ui.Ctl<ToolStrip>(frm, "toolStrip1").Items["tBtnData"].Text);
+            Assert.Equal(new[] { "Каши", "Супы" }, DishStorage.CurrentDb.Items.Select(i => i.Name));
+            Dish d = (Dish)DishStorage.CurrentDb.Items[1].Items[0];
+            Assert.Equal("Борщ", d.Name);
+            Assert.Equal(-1, d.CarbsPer100);
+        }
+
+        [Fact]
+        public void StartConvertsOldCatalogueAndOldDays()
+        {
+            DishOLD old = new DishOLD("", new List<DishOLD> {
+                new DishOLD("Супы", new List<DishOLD> { new DishOLD("Борщ", 50, 2, 3, -1, 100) }) });
+            old.Save(Path.Combine(Dir, "DishList.dsh"));
+            Directory.CreateDirectory(SaveDir);
+            DishOLD oldDay = new DishOLD("", new List<DishOLD> {
+                new DishOLD("Завтрак", new List<DishOLD> { new DishOLD("Каша", 100, 3, 2, 15, 250) }) });
+            oldDay.Save(Path.Combine(SaveDir, "2020_01_02.dshl"));
+
+            Start();
+            Assert.False(File.Exists(Path.Combine(Dir, "DishList.dsh")));
+            Assert.True(File.Exists(Path.Combine(Dir, "DishList.dshOld")));
+            Assert.Equal("Супы", DishStorage.CurrentDb.Items[0].Name);
+            Dish borsch = (Dish)DishStorage.CurrentDb.Items[0].Items[0];
+            Assert.Equal(new object[] { "Борщ", 50.0, 2.0, 3.0, -1.0 }, new object[] { borsch.Name, borsch.CaloriesPer100, borsch.ProteinPer100, borsch.FatPer100, borsch.CarbsPer100 });
+
+            Assert.False(File.Exists(Path.Combine(SaveDir, "2020_01_02.dshl")));
+            Dish day = DishStorage.LoadDish(DayFile(new DateTime(2020, 1, 2)));
+            Assert.Equal("Завтрак", day.Children[0].Name);
+            Dish porridge = day.Children[0].Children[0];
+            Assert.Equal(new object[] { "Каша", 250, 100.0, 15.0 }, new object[] { porridge.Name, porridge.Mass, porridge.CaloriesPer100, porridge.CarbsPer100 });
+        }
+
+        [Fact]
+        public void CalendarLoadsThePickedDay()
+        {
+            DateTime other = DateTime.Today.AddDays(-3);
+            Directory.CreateDirectory(SaveDir);
+            Dish d = new Dish("", null);
+            d.Children.Add(new Dish("Ужин", d));
+            DishStorage.SaveDish(d, DayFile(other));
+            Form1 frm = Start();
+            Assert.Empty(Texts(Meals(frm)));
+
+            Ui.When<FormCld>(f =>
             {
-                Assert.True(Directory.Exists(SaveDir));
-                Assert.Equal(DateTime.Today.ToString("dd.MM.yyyy"), Ui.Ctl<ToolStrip>(frm, "toolStrip1").Items["tBtnData"].Text);
-                Assert.Equal("Супы", DishStorage.CurrentDb.Items[0].Name);
-                Dish d = (Dish)DishStorage.CurrentDb.Items[0].Items[0];
-                Assert.Equal("Борщ", d.Name);
-                Assert.Equal(-1, d.CarbsPer100);
+                MonthCalendar cld = Ui.Ctl<MonthCalendar>(f, "cld");
+                cld.SetDate(other);
+                Ui.Call(cld, "OnDateSelected", new DateRangeEventArgs(other, other));
+            });
+            Click(frm, "tBtnData_Click");
+            Assert.Equal(other.ToString("dd.MM.yyyy"), Ui.Ctl<ToolStrip>(frm, "toolStrip1").Items["tBtnData"].Text);
+            Assert.Equal(new[] { "Ужин" }, Texts(Meals(frm)));
+        }
+
+        [Fact]
+        public void MealsAreAddedWithSuggestedNamesAndAnEmptyNameIsRefused()
+        {
+            Form1 frm = Start();
+            List<string> offered = new List<string>();
+            foreach (string name in new[] { "Завтрак", "Обед", "Полдник", "Ужин", "Ужин1", "Ужин2" })
+            {
+                Enter(name, null, offered.Add);
+                Click(frm, "tBtnAddRec_Click");
             }
+            string refused = null;
+            Enter(" ", r => refused = r, offered.Add);
+            Click(frm, "tBtnAddRec_Click");
+            Assert.Equal(new[] { "Завтрак", "Обед", "Полдник", "Ужин", "Ужин1", "Ужин2", "" }, offered);
+            Assert.Equal("Название приема пищи не может быть пустым", refused);
+            Assert.Equal(6, Texts(Meals(frm)).Length);
+            Assert.Equal(5, Meals(frm).SelectedIndex);
+            Assert.Equal(6, DishStorage.LoadDish(DayFile(DateTime.Today)).Children.Count);
+        }
+
+        [Fact]
+        public void MealsAreRenamedDeletedAndReorderedByDragging()
+        {
+            Form1 frm = Start();
+            foreach (string name in new[] { "Завтрак", "Обед", "Ужин" })
+            {
+                Enter(name);
+                Click(frm, "tBtnAddRec_Click");
+            }
+            Meals(frm).SelectedIndex = 1;
+            Enter("Ланч");
+            Click(frm, "mBtnEdit_Click");
+            Assert.Equal(new[] { "Завтрак", "Ланч", "Ужин" }, Texts(Meals(frm)));
+
+            Drag(Meals(frm), 0, 2);
+            Assert.Equal(new[] { "Ланч", "Ужин", "Завтрак" }, Texts(Meals(frm)));
+            Assert.Equal(new[] { "Ланч", "Ужин", "Завтрак" }, Day(frm).DishList);
+
+            Meals(frm).SelectedIndex = 1;
+            Ui.Answer(DialogResult.Yes);
+            Click(frm, "mBtnDel_Click");
+            Assert.Equal(new[] { "Ланч", "Завтрак" }, Texts(Meals(frm)));
+            Assert.Equal(new[] { "Ланч", "Завтрак" }, DishStorage.LoadDish(DayFile(DateTime.Today)).DishList);
+        }
+
+        [Fact]
+        public void DishesAreAddedWithAMassChangedDeletedAndReordered()
+        {
+            SaveCatalog();
+            Form1 frm = Start();
+            Enter("Обед");
+            Click(frm, "tBtnAddRec_Click");
+            List<string> refused = new List<string>();
+            Pick(0, 1, refused.Add, "abc", "150");
+            Click(frm, "tBtnAddDish_Click");
+            Pick(1, 0, refused.Add, "200");
+            Click(frm, "tBtnAddDish_Click");
+            Pick(0, 0, refused.Add, "50");
+            Click(frm, "tBtnAddDish_Click");
+            Assert.Equal(new[] { "Масса должна быть целым положительным числом" }, refused);
+            Assert.Equal(new[] { "Овсянка >> 150гр", "Борщ >> 200гр", "Гречка >> 50гр" }, Texts(Dishes(frm)));
+
+            Dishes(frm).SelectedIndex = 0;
+            Enter("-5", refused.Add);
+            Click(frm, "mBtnEditRecDish_Click");
+            Enter(" 120 ");
+            Click(frm, "mBtnEditRecDish_Click");
+            Assert.Equal(2, refused.Count);
+            Assert.Equal("Овсянка >> 120гр", Texts(Dishes(frm))[0]);
+
+            Drag(Dishes(frm), 2, 0);
+            Assert.Equal(new[] { "Гречка >> 50гр", "Овсянка >> 120гр", "Борщ >> 200гр" }, Texts(Dishes(frm)));
+            Dishes(frm).SelectedIndex = 1;
+            Ui.Answer(DialogResult.Yes);
+            Click(frm, "mBtnDelRecDish_Click");
+            Assert.Equal(new[] { "Гречка", "Борщ" }, DishStorage.LoadDish(DayFile(DateTime.Today)).Children[0].DishList);
+            Assert.Equal(200, DishStorage.LoadDish(DayFile(DateTime.Today)).Children[0].Children[1].Mass);
+        }
+
+        [Fact]
+        public void TotalsOfDishMealAndDayAndTheDaysTree()
+        {
+            SaveCatalog();
+            Form1 frm = Start();
+            Enter("Обед");
+            Click(frm, "tBtnAddRec_Click");
+            Pick(0, 0, null, "150");
+            Click(frm, "tBtnAddDish_Click");
+            Pick(1, 0, null, "200");
+            Click(frm, "tBtnAddDish_Click");
+            Enter("Ужин");
+            Click(frm, "tBtnAddRec_Click");
+            Pick(0, 0, null, "100");
+            Click(frm, "tBtnAddDish_Click");
+
+            // the dish added last is selected: Гречка 100 g
+            Assert.Equal("ккал=100    Б=4    Ж=1    У=20", Text(frm, "lblDish"));
+            Assert.Equal("100", Text(frm, "lblMassDish"));
+            Meals(frm).SelectedIndex = 0;
+            Dishes(frm).SelectedIndex = 1;
+            // Борщ 200 g has unknown carbs, so the meal's carbs are unknown too
+            Assert.Equal("ккал=100    Б=4    Ж=6    У=?", Text(frm, "lblDish"));
+            // with Гречка 150 g: 150 kcal, Б 6, Ж 1.5, У 30
+            Assert.Equal("ккал=250    Б=10    Ж=" + 7.5 + "    У=?", Text(frm, "lblRec"));
+            Assert.Equal("350", Text(frm, "lblMassRec"));
+            Assert.Equal("ккал=350    Б=14    Ж=" + 8.5 + "    У=?", Text(frm, "lblDay"));
+            Assert.Equal("450", Text(frm, "lblMassDay"));
+
+            string[] nodes = null;
+            Ui.When<FormTree>(f =>
+            {
+                nodes = f.treeView1.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n.Text }.Concat(n.Nodes.Cast<TreeNode>().Select(c => "  " + c.Text))).ToArray();
+                f.Close();
+            });
+            Click(frm, "tBtnShowTree_Click");
+            Assert.Equal(new[] { "Обед", "  Гречка", "  Борщ", "Ужин", "  Гречка" }, nodes);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Tests
         /// <summary>Answers the next message box, and hands what it said to text.</summary>
         public static void Answer(DialogResult answer, Action<string> text = null)
         {
-            When(f => f.GetType().Name == "MessageBoxForm", f =>
+            When(f => f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None, f =>
             {
                 if (text != null) text((string)Field(f, "msgbox_text"));
                 f.DialogResult = answer;
@@ -32,7 +32,10 @@ namespace Tests
             t.Interval = 30;
             t.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms)
+                // newest first, so a dialog opened over another of its type is the one found
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                {
+                    Form f = Application.OpenForms[i];
                     if (match(f) && f.Visible)
                     {
                         t.Stop();
@@ -49,6 +52,7 @@ namespace Tests
                         }
                         return;
                     }
+                }
             };
             t.Start();
         }
