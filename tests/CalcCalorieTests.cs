@@ -30,6 +30,7 @@ namespace Tests
         {
             foreach (Form f in forms) f.Dispose();
             Clean();
+            Ui.Check();
         }
 
         static void Clean()
@@ -318,6 +319,267 @@ namespace Tests
             });
             Click(frm, "tBtnShowTree_Click");
             Assert.Equal(new[] { "Обед", "  Гречка", "  Борщ", "Ужин", "  Гречка" }, nodes);
+        }
+
+        /// <summary>Opens the catalogue as the toolbar does and runs act in it.</summary>
+        void Catalogue(Form1 frm, Action<FormAddDish> act)
+        {
+            Ui.When<FormAddDish>(f =>
+            {
+                act(f);
+                f.Close();
+            });
+            Click(frm, "tBrnShowDishList_Click");
+        }
+
+        static void Select(ListView lv, params int[] rows)
+        {
+            lv.SelectedIndices.Clear();
+            foreach (int r in rows) lv.Items[r].Selected = true;
+        }
+
+        static string[] Names(DBItem dir)
+        {
+            return dir.Items.Select(i => i.Name).ToArray();
+        }
+
+        [Fact]
+        public void CatalogueFoldersAreAddedRenamedAndDeleted()
+        {
+            SaveCatalog();
+            Form1 frm = Start();
+            List<string> refused = new List<string>();
+            Catalogue(frm, f =>
+            {
+                foreach (string name in new[] { " ", "Супы", "Напитки" })
+                {
+                    Enter(name, refused.Add);
+                    Click(f, "btnAddType_Click");
+                }
+                Assert.Equal(new[] { "Каши", "Напитки", "Супы" }, Names(DishStorage.CurrentDb));
+                Select(Ui.Ctl<ListView>(f, "lv1"), 1);
+                Enter("Каши", refused.Add);
+                Ui.Call(f, "lv1_MouseDoubleClick", null, null);
+                Enter("Соки");
+                Ui.Call(f, "lv1_MouseDoubleClick", null, null);
+                Select(Ui.Ctl<ListView>(f, "lv1"), 0);
+                Ui.Answer(DialogResult.Yes);
+                Click(f, "mBtnDelType_Click");
+            });
+            Assert.Equal(new[] { "Название каталога не может быть пустым", "Каталог с таким именем уже существует", "Каталог с таким именем уже существует" }, refused);
+            Assert.Equal(new[] { "Соки", "Супы" }, Names(DishStorage.LoadDB(DbPath)));
+        }
+
+        [Fact]
+        public void CatalogueDishesAreAddedEditedAndDeleted()
+        {
+            SaveCatalog();
+            Form1 frm = Start();
+            string clash = null;
+            Catalogue(frm, f =>
+            {
+                Select(Ui.Ctl<ListView>(f, "lv1"), 1); // Супы
+                Ui.When<FormEditDish>(e =>
+                {
+                    Ui.Ctl<TextBox>(e, "txbName").Text = "Борщ";
+                    Ui.Ctl<TextBox>(e, "txbB").Text = "2";
+                    Ui.Ctl<TextBox>(e, "txbG").Text = "1";
+                    Ui.Ctl<TextBox>(e, "txbU").Text = "5";
+                    Ui.Ctl<CheckBox>(e, "chbxAutoCalcCc").Checked = true; // 4*2 + 9*1 + 4*5
+                    Ui.Answer(DialogResult.OK, t => clash = t);
+                    Ui.Ctl<Button>(e, "btnOk").PerformClick();
+                    Ui.Ctl<TextBox>(e, "txbName").Text = " Щи ";
+                    Ui.Ctl<Button>(e, "btnOk").PerformClick();
+                });
+                Click(f, "btnAddDish_Click");
+                Assert.Equal(new[] { "Борщ", "Щи" }, Names(DishStorage.CurrentDb.Items[1]));
+
+                Select(Ui.Ctl<ListView>(f, "lv2"), 0);
+                Ui.When<FormEditDish>(e =>
+                {
+                    Ui.Ctl<TextBox>(e, "txbCc").Text = "60";
+                    Ui.Ctl<TextBox>(e, "txbU").Text = "7";
+                    Ui.Ctl<Button>(e, "btnOk").PerformClick();
+                });
+                Click(f, "mBtnEditDish_Click");
+
+                Select(Ui.Ctl<ListView>(f, "lv1"), 0); // Каши
+                Select(Ui.Ctl<ListView>(f, "lv2"), 1);
+                Ui.Answer(DialogResult.Yes);
+                Click(f, "mBtnDelDish_Click");
+            });
+            Assert.Equal("Блюдо с таким именем уже есть в списке", clash);
+            DIR db = DishStorage.LoadDB(DbPath);
+            Assert.Equal(new[] { "Гречка" }, Names(db.Items[0]));
+            Dish shchi = (Dish)db.Items[1].Items[1];
+            Assert.Equal(new object[] { "Щи", 37.0, 2.0, 1.0, 5.0 }, new object[] { shchi.Name, shchi.CaloriesPer100, shchi.ProteinPer100, shchi.FatPer100, shchi.CarbsPer100 });
+            Dish borsch = (Dish)db.Items[1].Items[0];
+            Assert.Equal(new object[] { 60.0, 7.0 }, new object[] { borsch.CaloriesPer100, borsch.CarbsPer100 });
+        }
+
+        [Fact]
+        public void CompoundDishIsBuiltFromCatalogueDishesWithMasses()
+        {
+            SaveCatalog();
+            Form1 frm = Start();
+            string[] shown = null;
+            Catalogue(frm, f =>
+            {
+                Select(Ui.Ctl<ListView>(f, "lv1"), 1);
+                Ui.When<FormEditDish>(e =>
+                {
+                    Ui.Ctl<TextBox>(e, "txbName").Text = "Суп с гречкой";
+                    Pick(0, 0, null, "100"); // Гречка
+                    Click(e, "btnAddDish_Click");
+                    Pick(1, 0, null, "200"); // Борщ
+                    Click(e, "btnAddDish_Click");
+                    Pick(0, 1, null, "50"); // Овсянка
+                    Click(e, "btnAddDish_Click");
+                    ListBox lb = Ui.Ctl<ListBox>(e, "lbList");
+                    lb.SelectedIndex = 1;
+                    Enter("300");
+                    Click(e, "mBtnEditDish_Click");
+                    lb.SelectedIndex = 2;
+                    Ui.Answer(DialogResult.Yes);
+                    Click(e, "mBtnDelDish_Click");
+                    shown = new[] { "txbMass", "txbCc", "txbB", "txbU" }.Select(n => Ui.Ctl<TextBox>(e, n).Text).ToArray();
+                    Ui.Ctl<Button>(e, "btnOk").PerformClick();
+                });
+                Click(f, "btnAddDish_Click");
+            });
+            // Гречка 100 g (100 kcal, Б 4) and Борщ 300 g (150 kcal, Б 6): per 100 g 62.5 kcal, Б 2.5, carbs unknown
+            Assert.Equal(new[] { "400", 62.5.ToString(), 2.5.ToString(), "" }, shown);
+            Dish soup = (Dish)DishStorage.LoadDB(DbPath).Items[1].Items[1];
+            Assert.Equal("Суп с гречкой", soup.Name);
+            Assert.Equal(new[] { "Гречка", "Борщ" }, soup.DishList);
+            Assert.Equal(300, soup.Children[1].Mass);
+            Assert.Equal(new object[] { 62.5, 2.5, -1.0 }, new object[] { soup.CaloriesPer100, soup.ProteinPer100, soup.CarbsPer100 });
+        }
+
+        /// <summary>Drops the dishes selected in lv2 on folder row target of lv1, as the mouse does.</summary>
+        static void DropOn(FormAddDish f, int target)
+        {
+            ListView lv1 = Ui.Ctl<ListView>(f, "lv1");
+            typeof(FormAddDish).GetField("DragOverItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(f, lv1.Items[target]);
+            Ui.Call(f, "lv1_DragDrop", lv1, null);
+        }
+
+        [Fact]
+        public void DishesMoveBetweenFoldersByDragAndDropAskingOnANameClash()
+        {
+            SaveCatalog();
+            DIR db = DishStorage.LoadDB(DbPath);
+            db.Items[1].Items.Add(new Dish("Гречка", db.Items[1], 77, 1, 1, 1));
+            DishStorage.SaveDB(db, DbPath);
+            Form1 frm = Start();
+            List<string> asked = new List<string>();
+            string[] left = null;
+            Catalogue(frm, f =>
+            {
+                ListView lv2 = Ui.Ctl<ListView>(f, "lv2");
+                Select(Ui.Ctl<ListView>(f, "lv1"), 0); // Каши: Гречка, Овсянка
+                Select(lv2, 0, 1);
+                Ui.Answer(DialogResult.OK, asked.Add);
+                DropOn(f, 0);
+                Ui.Answer(DialogResult.Yes, t => { asked.Add(t); Ui.Answer(DialogResult.No, asked.Add); });
+                DropOn(f, 1); // Гречка is skipped
+                left = lv2.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                Select(lv2, 0);
+                Ui.Answer(DialogResult.Yes, t => Ui.Answer(DialogResult.Yes));
+                DropOn(f, 1); // and now replaces the other
+            });
+            Assert.Equal("Нельзя перенести в тот же каталог", asked[0]);
+            Assert.Equal("Перенести выделенные блюда в каталог 'Супы'?", asked[1]);
+            Assert.StartsWith("Блюдо с именем 'Гречка' уже существует. Заменить это блюдо новым?", asked[2]);
+            Assert.Equal(new[] { "Гречка" }, left);
+            db = DishStorage.LoadDB(DbPath);
+            Assert.Empty(db.Items[0].Items);
+            Assert.Equal(new[] { "Борщ", "Гречка", "Овсянка" }, Names(db.Items[1]));
+            Assert.Equal(100, ((Dish)db.Items[1].Items[1]).CaloriesPer100);
+        }
+
+        [Fact]
+        public void FindSelectsTheFolderAndTheDishFromToolbarAndCtrlF()
+        {
+            SaveCatalog();
+            Form1 frm = Start();
+            List<string> found = new List<string>();
+            Catalogue(frm, f =>
+            {
+                ListView lv1 = Ui.Ctl<ListView>(f, "lv1"), lv2 = Ui.Ctl<ListView>(f, "lv2");
+                foreach (string part in new[] { "ОВС", "щ" })
+                {
+                    Ui.When<FormFind>(ff =>
+                    {
+                        Ui.Ctl<TextBox>(ff, "txb").Text = part;
+                        ListBox lb = Ui.Ctl<ListBox>(ff, "lb");
+                        found.AddRange(lb.Items.Cast<string>());
+                        lb.SelectedIndex = lb.Items.Count - 1;
+                        Ui.Call(ff, "lb_PreviewKeyDown", lb, new PreviewKeyDownEventArgs(Keys.Return));
+                    });
+                    if (part == "ОВС")
+                        Ui.Ctl<ToolStrip>(f, "toolStrip1").Items["tBtnFindDish"].PerformClick();
+                    else
+                        Ui.Call(lv1, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.F));
+                    found.Add(lv1.SelectedItems[0].Text + "/" + lv2.SelectedItems[0].Text);
+                }
+            });
+            Assert.Equal(new[] { "Каши >> Овсянка", "Каши/Овсянка", "Супы >> Борщ", "Супы/Борщ" }, found);
+        }
+
+        [Fact]
+        public void EveryChangeIsThereAfterARestart()
+        {
+            SaveCatalog();
+            Form1 frm = Start();
+            Enter("Обед");
+            Click(frm, "tBtnAddRec_Click");
+            Pick(0, 1, null, "150");
+            Click(frm, "tBtnAddDish_Click");
+            Catalogue(frm, f =>
+            {
+                Select(Ui.Ctl<ListView>(f, "lv1"), 1);
+                Enter("Первое");
+                Ui.Call(f, "lv1_MouseDoubleClick", null, null);
+            });
+            frm.Close();
+
+            frm = Start();
+            Assert.Equal(new[] { "Обед" }, Texts(Meals(frm)));
+            Meals(frm).SelectedIndex = 0;
+            Assert.Equal(new[] { "Овсянка >> 150гр" }, Texts(Dishes(frm)));
+            Assert.Equal(new[] { "Каши", "Первое" }, Names(DishStorage.CurrentDb));
+        }
+
+        [Fact]
+        public void DishValuesAreCheckedAsTypedAndAutomaticKcalFollowsThem()
+        {
+            DIR dir = new DIR("Супы", null);
+            FormEditDish frm = new FormEditDish();
+            forms.Add(frm);
+            List<string> seen = new List<string>();
+            Ui.When<FormEditDish>(e =>
+            {
+                TextBox cc = Ui.Ctl<TextBox>(e, "txbCc"), b = Ui.Ctl<TextBox>(e, "txbB"), g = Ui.Ctl<TextBox>(e, "txbG");
+                foreach (string v in new[] { "abc", "0", "55" })
+                {
+                    cc.Text = v;
+                    seen.Add(v + (cc.BackColor == System.Drawing.Color.LightCoral ? " refused" : " taken"));
+                }
+                foreach (string v in new[] { "," + 5, 5 + ",", "-1", 2.5.ToString(), "" }) // empty keeps 2.5
+                {
+                    b.Text = v;
+                    seen.Add(v + (b.BackColor == System.Drawing.Color.LightCoral ? " refused" : " taken"));
+                }
+                g.Text = "2";
+                Ui.Ctl<CheckBox>(e, "chbxAutoCalcCc").Checked = true;
+                seen.Add(cc.Text); // 4 * 2.5 + 9 * 2
+                Ui.Ctl<TextBox>(e, "txbName").Text = "Уха";
+                Ui.Ctl<Button>(e, "btnOk").PerformClick();
+            });
+            Assert.True(frm.ShowDialog(dir));
+            Assert.Equal(new[] { "abc refused", "0 refused", "55 taken", ",5 refused", "5, refused", "-1 refused", 2.5 + " taken", " taken", "28" }, seen);
+            Assert.Equal(new object[] { 28.0, 2.5, 2.0, -1.0 }, new object[] { frm.ReturnDish.CaloriesPer100, frm.ReturnDish.ProteinPer100, frm.ReturnDish.FatPer100, frm.ReturnDish.CarbsPer100 });
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Tests
         public void Dispose()
         {
             frm.Dispose();
+            Ui.Check();
         }
 
         object Tank(int i)

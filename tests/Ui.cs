@@ -9,8 +9,18 @@ namespace Tests
     /// </summary>
     static class Ui
     {
+        static Exception Failed;
+
+        /// <summary>Rethrows what failed inside a dialog; the test classes call it on cleanup.</summary>
+        public static void Check()
+        {
+            Exception ex = Failed;
+            Failed = null;
+            if (ex != null) throw new Exception("failed inside a dialog", ex);
+        }
+
         /// <summary>Runs act on the first visible open form of type T, polling from a WinForms timer.
-        /// A failing act closes the form, so the test fails on its own asserts instead of hanging.</summary>
+        /// A failing act closes the form instead of hanging, and Check reports it.</summary>
         public static void When<T>(Action<T> act) where T : Form
         {
             When(f => f is T, f => act((T)f));
@@ -30,6 +40,7 @@ namespace Tests
         {
             Timer t = new Timer();
             t.Interval = 30;
+            Form seen = null;
             t.Tick += (s, e) =>
             {
                 // newest first, so a dialog opened over another of its type is the one found
@@ -38,6 +49,12 @@ namespace Tests
                     Form f = Application.OpenForms[i];
                     if (match(f) && f.Visible)
                     {
+                        // one tick later, so that the form's Shown handler has run
+                        if (f != seen)
+                        {
+                            seen = f;
+                            return;
+                        }
                         t.Stop();
                         t.Dispose();
                         try
@@ -47,7 +64,7 @@ namespace Tests
                         catch (Exception ex)
                         {
                             // an exception left in the message loop would open a dialog and hang
-                            Console.WriteLine(ex);
+                            if (Failed == null) Failed = ex;
                             f.Close();
                         }
                         return;
