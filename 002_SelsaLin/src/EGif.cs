@@ -45,11 +45,19 @@ namespace SelsaLin {
       for (int i = 0; i < FrameCount; i++) {
         frm[i] = new Frame();
         // Four bytes per frame. Multiplying by 10 turns GIF hundredths of a second into
-        // milliseconds, e.g. 5 becomes 50.
-        frm[i].delay = (int)BitConverter.ToUInt32(ByteArr, i * 4) * 10;
+        // milliseconds, e.g. 5 becomes 50. Where the property holds only the active frame's
+        // delay (libgdiplus), the frame is selected and its own four bytes are read.
+        int ind = i * 4;
+        if (ByteArr.Length < FrameCount * 4) {
+          img.SelectActiveFrame(FrameDimension.Time, i);
+          ByteArr = img.GetPropertyItem(0x5100).Value;
+          ind = 0;
+        }
+        frm[i].delay = (int)BitConverter.ToUInt32(ByteArr, ind) * 10;
       }
       img.GetPropertyItem(0x5100);
-      // Frame 0 is copied before any SelectActiveFrame call changes the active frame.
+      // Frame 0 is copied with frame 0 active.
+      img.SelectActiveFrame(FrameDimension.Time, 0);
       frm[0].bmp = new Bitmap(img);
       for (int i = 1; i < FrameCount; i++) {
         img.SelectActiveFrame(FrameDimension.Time, i);
