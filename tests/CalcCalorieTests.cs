@@ -349,8 +349,10 @@ namespace Tests
             SaveCatalog();
             Form1 frm = Start();
             List<string> refused = new List<string>();
+            int images = 0;
             Catalogue(frm, f =>
             {
+                images = Ui.Ctl<ListView>(f, "lv1").SmallImageList.Images.Count;
                 foreach (string name in new[] { " ", "Супы", "Напитки" })
                 {
                     Enter(name, refused.Add);
@@ -368,6 +370,7 @@ namespace Tests
             });
             Assert.Equal(new[] { "Название каталога не может быть пустым", "Каталог с таким именем уже существует", "Каталог с таким именем уже существует" }, refused);
             Assert.Equal(new[] { "Соки", "Супы" }, Names(DishStorage.LoadDB(DbPath)));
+            Assert.Equal(3, images); // folder, open folder, dish
         }
 
         [Fact]
