@@ -41,19 +41,9 @@ namespace SelsaLin {
     void SplitGif() {
       int FrameCount = img.GetFrameCount(FrameDimension.Time);
       frm = new Frame[FrameCount];
-      byte[] ByteArr = img.GetPropertyItem(0x5100).Value;
       for (int i = 0; i < FrameCount; i++) {
         frm[i] = new Frame();
-        // Four bytes per frame. Multiplying by 10 turns GIF hundredths of a second into
-        // milliseconds, e.g. 5 becomes 50. Where the property holds only the active frame's
-        // delay (libgdiplus), the frame is selected and its own four bytes are read.
-        int ind = i * 4;
-        if (ByteArr.Length < FrameCount * 4) {
-          img.SelectActiveFrame(FrameDimension.Time, i);
-          ByteArr = img.GetPropertyItem(0x5100).Value;
-          ind = 0;
-        }
-        frm[i].delay = (int)BitConverter.ToUInt32(ByteArr, ind) * 10;
+        frm[i].delay = FrameDelay(img, FrameCount, i);
       }
       img.GetPropertyItem(0x5100);
       // Frame 0 is copied with frame 0 active.
@@ -65,6 +55,19 @@ namespace SelsaLin {
       }
     }
 
+
+    /// <summary>
+    /// Delay of frame i in milliseconds. The property holds four bytes per frame; multiplying by 10
+    /// turns GIF hundredths of a second into milliseconds, e.g. 5 becomes 50. Where it holds only
+    /// the active frame's delay (libgdiplus), frame i is selected and its own four bytes are read.
+    /// </summary>
+    internal static int FrameDelay(Image img, int FrameCount, int i) {
+      byte[] ByteArr = img.GetPropertyItem(0x5100).Value;
+      if (ByteArr.Length >= FrameCount * 4)
+        return (int)BitConverter.ToUInt32(ByteArr, i * 4) * 10;
+      img.SelectActiveFrame(FrameDimension.Time, i);
+      return (int)BitConverter.ToUInt32(img.GetPropertyItem(0x5100).Value, 0) * 10;
+    }
 
     public bool Run(double elTime) {
       cntTime += elTime;

@@ -45,18 +45,8 @@ namespace SelsaLin {
     void SplitGif() {
       len = img.GetFrameCount(FrameDimension.Time);
       delay = new int[len];
-      byte[] ByteArr = img.GetPropertyItem(0x5100).Value;
-      for (int i = 0; i < len; i++) {
-        // Where the property holds only the active frame's delay (libgdiplus), the frame is
-        // selected and its own four bytes are read.
-        int ind = i * 4;
-        if (ByteArr.Length < len * 4) {
-          img.SelectActiveFrame(FrameDimension.Time, i);
-          ByteArr = img.GetPropertyItem(0x5100).Value;
-          ind = 0;
-        }
-        delay[i] = (int)BitConverter.ToUInt32(ByteArr, ind) * 10;
-      }
+      for (int i = 0; i < len; i++)
+        delay[i] = EGif.FrameDelay(img, len, i);
     }
 
 
