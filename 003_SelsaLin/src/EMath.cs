@@ -80,7 +80,7 @@ namespace SelsaLin
         public static double ASin360(double x, bool right, bool up)
         {
             double r = Math.Asin(x) * 180 / Math.PI;
-            if (right) return 180 - (r);
+            if (!right) return 180 - (r);
             if (up) return 360 + r;
             else return r;
         }
@@ -307,7 +307,7 @@ namespace SelsaLin
             }
             if (angle == 90)
             {
-                P.X = ZeroPoint.X + shift.Y;
+                P.X = ZeroPoint.X - shift.Y;
                 P.Y = ZeroPoint.Y + shift.X;
                 return P;
             }
@@ -319,13 +319,13 @@ namespace SelsaLin
             }
             if (angle == 270)
             {
-                P.X = ZeroPoint.X - shift.Y;
+                P.X = ZeroPoint.X + shift.Y;
                 P.Y = ZeroPoint.Y - shift.X;
                 return P;
             }
             double len = Hyp(shift.X, shift.Y);
             double angle2 = angle;
-            if (shift.Y > 0) angle2 += ACos(shift.X / len);
+            if (shift.Y > 0 || shift.Y == 0 && shift.X < 0) angle2 += ACos(shift.X / len);
             if (shift.Y < 0) angle2 += ACos360(shift.X / len, true);
             P.X = (int)(ZeroPoint.X + len * Cos(angle2));
             P.Y = (int)(ZeroPoint.Y + len * Sin(angle2));
@@ -341,7 +341,7 @@ namespace SelsaLin
         public static bool InRect(Rectangle r, Point p) // Проверяем : Х смотрит вправо или влево / Y смотрит вниз или вверх
         {
             if (p.Y >= r.Top & p.Y < r.Bottom & p.X >= r.Left & p.X < r.Right) return true;
-            if (p.Y <  r.Top & p.Y >= r.Bottom & p.X < r.Left-1 & p.X >= r.Right) return true;
+            if (p.Y <  r.Top & p.Y >= r.Bottom & p.X < r.Left & p.X >= r.Right) return true;
             return false;
         }
 
@@ -507,9 +507,7 @@ namespace SelsaLin
 
         private static double sqr(double d)
         {
-            if (d < 0) d *= -1;
-            if (d == 0) return 0;
-            return Math.Sqrt(d);
+            return d * d;
         }
 
         /// <summary>
