@@ -20,7 +20,7 @@ namespace SelsaLin {
     public static IPAddress GetAddr(string s) {
       string[] sp = s.Split('.');
       // Returns null for a wrong part count or any part that is not a number from 0 to 255.
-      if (sp.Length != 4 && sp.Length != 6)
+      if (sp.Length != 4 && sp.Length != 16)
         return null;
       byte[] ip = new byte[sp.Length]; 
       for(int i=0; i<ip.Length;i++)
