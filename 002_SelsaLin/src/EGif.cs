@@ -39,7 +39,7 @@ namespace SelsaLin {
     }
 
     void SplitGif() {
-      int FrameCount = img.GetFrameCount(FrameDimension.Time);
+      int FrameCount = CountFrames(img);
       frm = new Frame[FrameCount];
       for (int i = 0; i < FrameCount; i++) {
         frm[i] = new Frame();
@@ -47,7 +47,8 @@ namespace SelsaLin {
       }
       img.GetPropertyItem(0x5100);
       // Frame 0 is copied with frame 0 active.
-      img.SelectActiveFrame(FrameDimension.Time, 0);
+      if (FrameCount > 1)
+        img.SelectActiveFrame(FrameDimension.Time, 0);
       frm[0].bmp = new Bitmap(img);
       for (int i = 1; i < FrameCount; i++) {
         img.SelectActiveFrame(FrameDimension.Time, i);
@@ -55,6 +56,15 @@ namespace SelsaLin {
       }
     }
 
+
+    /// <summary>
+    /// Number of frames. libgdiplus files a still GIF under the page dimension alone; it is one frame.
+    /// </summary>
+    internal static int CountFrames(Image img) {
+      if (Array.IndexOf(img.FrameDimensionsList, FrameDimension.Time.Guid) == -1)
+        return 1;
+      return img.GetFrameCount(FrameDimension.Time);
+    }
 
     /// <summary>
     /// Delay of frame i in milliseconds. The property holds four bytes per frame; multiplying by 10

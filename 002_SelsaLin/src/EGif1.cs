@@ -43,7 +43,7 @@ namespace SelsaLin {
     }
 
     void SplitGif() {
-      len = img.GetFrameCount(FrameDimension.Time);
+      len = EGif.CountFrames(img);
       delay = new int[len];
       for (int i = 0; i < len; i++)
         delay[i] = EGif.FrameDelay(img, len, i);
