@@ -110,15 +110,6 @@ namespace Tests
             });
         }
 
-        /// <summary>Drags row from to row to with the mouse, as a user reorders an EListBox.</summary>
-        static void Drag(EListBox lb, int from, int to)
-        {
-            object im = Ui.Field(lb, "im");
-            Ui.Call(lb, "im_MouseDown", im, new MouseEventArgs(MouseButtons.Left, 1, 5, from * lb.StepY + 5, 0));
-            Ui.Call(lb, "im_MouseMove", im, new MouseEventArgs(MouseButtons.Left, 0, 5, to * lb.StepY + 5, 0));
-            Ui.Call(lb, "im_MouseUp", im, new MouseEventArgs(MouseButtons.Left, 1, 5, to * lb.StepY + 5, 0));
-        }
-
         static string DayFile(DateTime d)
         {
             return Path.Combine(SaveDir, d.ToString("yyyy_MM_dd") + ".DayNote");
@@ -237,7 +228,7 @@ namespace Tests
             Click(frm, "mBtnEdit_Click");
             Assert.Equal(new[] { "Завтрак", "Ланч", "Ужин" }, Texts(Meals(frm)));
 
-            Drag(Meals(frm), 0, 2);
+            Ui.Drag(Meals(frm), 0, 2);
             Assert.Equal(new[] { "Ланч", "Ужин", "Завтрак" }, Texts(Meals(frm)));
             Assert.Equal(new[] { "Ланч", "Ужин", "Завтрак" }, Day(frm).DishList);
 
@@ -273,7 +264,7 @@ namespace Tests
             Assert.Equal(2, refused.Count);
             Assert.Equal("Овсянка >> 120гр", Texts(Dishes(frm))[0]);
 
-            Drag(Dishes(frm), 2, 0);
+            Ui.Drag(Dishes(frm), 2, 0);
             Assert.Equal(new[] { "Гречка >> 50гр", "Овсянка >> 120гр", "Борщ >> 200гр" }, Texts(Dishes(frm)));
             Dishes(frm).SelectedIndex = 1;
             Ui.Answer(DialogResult.Yes);

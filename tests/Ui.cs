@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using SelsaLin;
 
 namespace Tests
 {
@@ -72,6 +73,16 @@ namespace Tests
                 }
             };
             t.Start();
+        }
+
+        /// <summary>Drags row from to row to with the mouse, as a user reorders an EListBox; the pointer
+        /// ends 3 pixels below where it was pressed in its row, so a drag starts even onto the same row.</summary>
+        public static void Drag(EListBox lb, int from, int to)
+        {
+            object im = Field(lb, "im");
+            Call(lb, "im_MouseDown", im, new MouseEventArgs(MouseButtons.Left, 1, 5, from * lb.StepY + 5, 0));
+            Call(lb, "im_MouseMove", im, new MouseEventArgs(MouseButtons.Left, 0, 5, to * lb.StepY + 8, 0));
+            Call(lb, "im_MouseUp", im, new MouseEventArgs(MouseButtons.Left, 1, 5, to * lb.StepY + 8, 0));
         }
 
         public static T Ctl<T>(Control parent, string name) where T : Control
