@@ -159,18 +159,27 @@ namespace Tests
         [Fact]
         public void FlagHitEndsTheGameAndKeysAreIgnored()
         {
-            ClearField();
-            Set(Tank(0), "Pos", new Point(7, 5));
-            Fire();
-            Assert.True((bool)Ui.Field(frm, "FlagOver2"));
-            // the banner falls from above the field and stops at 220
-            for (int i = 0; i < 200; i++)
-                Ui.Call(frm, "tmrMain_Tick", null, EventArgs.Empty);
-            Assert.Equal(220, Ui.Field(frm, "GameOverY"));
-            Key(Keys.Up);
-            Key(Keys.Tab);
-            Assert.Equal(new Point(7, 5), Ui.Field(Tank(0), "Pos"));
-            Assert.Equal(0, Ui.Field(frm, "ATankInd"));
+            // the picture as Mono scales the form here: 517 px high, an odd number
+            ((PictureBox)Ui.Field(frm, "im")).Height = 517;
+            // the top flag's banner falls from above the field, the bottom flag's rises from below;
+            // both stop at 220
+            foreach (bool bottom in new[] { false, true })
+            {
+                Ui.Call(frm, "tBtnNew_Click", null, EventArgs.Empty);
+                ClearField();
+                Set(Tank(0), "Pos", new Point(7, bottom ? 10 : 5));
+                if (bottom)
+                    Key(Keys.Down);
+                Fire();
+                Assert.True((bool)Ui.Field(frm, bottom ? "FlagOver1" : "FlagOver2"));
+                for (int i = 0; i < 200; i++)
+                    Ui.Call(frm, "tmrMain_Tick", null, EventArgs.Empty);
+                Assert.Equal(220, Ui.Field(frm, "GameOverY"));
+                Key(Keys.Up);
+                Key(Keys.Tab);
+                Assert.Equal(new Point(7, bottom ? 10 : 5), Ui.Field(Tank(0), "Pos"));
+                Assert.Equal(0, Ui.Field(frm, "ATankInd"));
+            }
         }
 
         [Fact]

@@ -771,7 +771,7 @@ namespace TanksDesk
                     // starts above it and falls. Height / 2 * 2 makes the start even, so with
                     // steps of 2 it lands exactly on 220; for example, 480 - 220 = 260 is 130
                     // steps.
-                    GameOverY = GameOver1 ? im.Height : -(Bmps.GameOver2.Height / 2 * 2);
+                    GameOverY = GameOver1 ? im.Height / 2 * 2 : -(Bmps.GameOver2.Height / 2 * 2);
                 }
                 else
                 {
