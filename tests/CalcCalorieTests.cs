@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CalcCalorie;
 using SelsaLin;
@@ -560,7 +562,7 @@ namespace Tests
                     cc.Text = v;
                     seen.Add(v + (cc.BackColor == System.Drawing.Color.LightCoral ? " refused" : " taken"));
                 }
-                foreach (string v in new[] { "," + 5, 5 + ",", "-1", 2.5.ToString(), "" }) // empty keeps 2.5
+                foreach (string v in new[] { ",5", "5,", "-1", "2", "2,", "2,5", "" }) // 2,5 typed; empty keeps it
                 {
                     b.Text = v;
                     seen.Add(v + (b.BackColor == System.Drawing.Color.LightCoral ? " refused" : " taken"));
@@ -571,8 +573,12 @@ namespace Tests
                 Ui.Ctl<TextBox>(e, "txbName").Text = "Уха";
                 Ui.Ctl<Button>(e, "btnOk").PerformClick();
             });
-            Assert.True(frm.ShowDialog(dir));
-            Assert.Equal(new[] { "abc refused", "0 refused", "55 taken", ",5 refused", "5, refused", "-1 refused", 2.5 + " taken", " taken", "28" }, seen);
+            // typed in the Russian culture, in which the README starts CalcCalorie: ',' is the decimal separator
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
+            try { Assert.True(frm.ShowDialog(dir)); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.Equal(new[] { "abc refused", "0 refused", "55 taken", ",5 refused", "5, refused", "-1 refused", "2 taken", "2, refused", "2,5 taken", " taken", "28" }, seen);
             Assert.Equal(new object[] { 28.0, 2.5, 2.0, -1.0 }, new object[] { frm.ReturnDish.CaloriesPer100, frm.ReturnDish.ProteinPer100, frm.ReturnDish.FatPer100, frm.ReturnDish.CarbsPer100 });
         }
     }
