@@ -41,9 +41,10 @@ namespace SelsaLin {
     void SplitGif() {
       int FrameCount = CountFrames(img);
       frm = new Frame[FrameCount];
+      int[] delay = FrameDelays(img, FrameCount);
       for (int i = 0; i < FrameCount; i++) {
         frm[i] = new Frame();
-        frm[i].delay = FrameDelay(img, FrameCount, i);
+        frm[i].delay = delay[i];
       }
       img.GetPropertyItem(0x5100);
       // Frame 0 is copied with frame 0 active.
@@ -67,16 +68,22 @@ namespace SelsaLin {
     }
 
     /// <summary>
-    /// Delay of frame i in milliseconds. The property holds four bytes per frame; multiplying by 10
+    /// Delays of the frames in milliseconds. The property holds four bytes per frame; multiplying by 10
     /// turns GIF hundredths of a second into milliseconds, e.g. 5 becomes 50. Where it holds only
-    /// the active frame's delay (libgdiplus), frame i is selected and its own four bytes are read.
+    /// the active frame's delay (libgdiplus), each frame is selected and its own four bytes are read.
     /// </summary>
-    internal static int FrameDelay(Image img, int FrameCount, int i) {
+    internal static int[] FrameDelays(Image img, int FrameCount) {
       byte[] ByteArr = img.GetPropertyItem(0x5100).Value;
-      if (ByteArr.Length >= FrameCount * 4)
-        return (int)BitConverter.ToUInt32(ByteArr, i * 4) * 10;
-      img.SelectActiveFrame(FrameDimension.Time, i);
-      return (int)BitConverter.ToUInt32(img.GetPropertyItem(0x5100).Value, 0) * 10;
+      bool ActiveOnly = ByteArr.Length < FrameCount * 4;
+      int[] delay = new int[FrameCount];
+      for (int i = 0; i < FrameCount; i++) {
+        if (ActiveOnly) {
+          img.SelectActiveFrame(FrameDimension.Time, i);
+          ByteArr = img.GetPropertyItem(0x5100).Value;
+        }
+        delay[i] = (int)BitConverter.ToUInt32(ByteArr, ActiveOnly ? 0 : i * 4) * 10;
+      }
+      return delay;
     }
 
     public bool Run(double elTime) {

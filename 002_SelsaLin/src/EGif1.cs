@@ -44,9 +44,7 @@ namespace SelsaLin {
 
     void SplitGif() {
       len = EGif.CountFrames(img);
-      delay = new int[len];
-      for (int i = 0; i < len; i++)
-        delay[i] = EGif.FrameDelay(img, len, i);
+      delay = EGif.FrameDelays(img, len);
     }
 
 
