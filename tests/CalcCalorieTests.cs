@@ -456,7 +456,7 @@ namespace Tests
         static void DropOn(FormAddDish f, int target)
         {
             ListView lv1 = Ui.Ctl<ListView>(f, "lv1");
-            typeof(FormAddDish).GetField("DragOverItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(f, lv1.Items[target]);
+            Ui.Set(f, "DragOverItem", lv1.Items[target]);
             Ui.Call(f, "lv1_DragDrop", lv1, null);
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using TanksDesk;
 using Xunit;
@@ -22,12 +21,6 @@ namespace Tests
         object Tank(int i)
         {
             return ((IList)Ui.Field(frm, "Tanks"))[i];
-        }
-
-        static void Set(object o, string name, object val)
-        {
-            FieldInfo f = o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-            f.SetValue(o, f.FieldType.IsEnum && val is string ? Enum.Parse(f.FieldType, (string)val) : val);
         }
 
         string Cell(int x, int y)
@@ -103,14 +96,14 @@ namespace Tests
                 Assert.Equal(new Point(0, 14), Ui.Field(Tank(0), "Pos"));
             }
             ClearField();
-            Set(Tank(4), "Pos", new Point(0, 13));
+            Ui.Set(Tank(4), "Pos", new Point(0, 13));
             Key(Keys.Up);
             Assert.Equal(new Point(0, 14), Ui.Field(Tank(0), "Pos"));
-            Set(Tank(4), "Hits", 0); // a dead tank no longer blocks
-            Set(frm, "ActionPoints", 0);
+            Ui.Set(Tank(4), "Hits", 0); // a dead tank no longer blocks
+            Ui.Set(frm, "ActionPoints", 0);
             Key(Keys.Up);
             Assert.Equal(new Point(0, 14), Ui.Field(Tank(0), "Pos"));
-            Set(frm, "ActionPoints", 1);
+            Ui.Set(frm, "ActionPoints", 1);
             Key(Keys.Up);
             Assert.Equal(new Point(0, 13), Ui.Field(Tank(0), "Pos"));
             Assert.Equal(0, Ui.Field(frm, "ActionPoints"));
@@ -140,7 +133,7 @@ namespace Tests
         public void TankHitOpensFrmShotWhoseDartsGiveTheDamage()
         {
             ClearField();
-            Set(Tank(0), "Pos", new Point(5, 5)); // below the heavy tank 5 at (5, 0)
+            Ui.Set(Tank(0), "Pos", new Point(5, 5)); // below the heavy tank 5 at (5, 0)
             int damage = 0, shots = 0;
             while (damage == 0 && shots < 3)
             {
@@ -167,7 +160,7 @@ namespace Tests
             {
                 Ui.Call(frm, "tBtnNew_Click", null, EventArgs.Empty);
                 ClearField();
-                Set(Tank(0), "Pos", new Point(7, bottom ? 10 : 5));
+                Ui.Set(Tank(0), "Pos", new Point(7, bottom ? 10 : 5));
                 if (bottom)
                     Key(Keys.Down);
                 Fire();
@@ -191,7 +184,7 @@ namespace Tests
             Assert.Equal("У игрока еще не закончены действия, перейти к другому?", asked);
             Assert.Equal(0, Ui.Field(frm, "ATankInd"));
 
-            Set(Tank(1), "Hits", 0);
+            Ui.Set(Tank(1), "Hits", 0);
             Ui.Answer(DialogResult.Yes);
             Key(Keys.Tab);
             Assert.Equal(2, Ui.Field(frm, "ATankInd"));
@@ -199,9 +192,9 @@ namespace Tests
             Assert.Equal(3, Ui.Field(frm, "Shots"));
 
             // with nothing left the turn passes without asking, and wraps past the last tank
-            Set(frm, "ATankInd", 7);
-            Set(frm, "ActionPoints", 0);
-            Set(frm, "Shots", 0);
+            Ui.Set(frm, "ATankInd", 7);
+            Ui.Set(frm, "ActionPoints", 0);
+            Ui.Set(frm, "Shots", 0);
             Key(Keys.Tab);
             Assert.Equal(0, Ui.Field(frm, "ATankInd"));
         }
@@ -210,7 +203,7 @@ namespace Tests
         public void NewGameRestoresTanksAndMap()
         {
             Key(Keys.Up);
-            Set(Tank(4), "Hits", 0);
+            Ui.Set(Tank(4), "Hits", 0);
             SetCell(0, 7, "Empty");
             Ui.Call(frm, "tBtnNew_Click", null, EventArgs.Empty);
             Assert.Equal(new Point(0, 14), Ui.Field(Tank(0), "Pos"));

@@ -95,6 +95,11 @@ namespace Tests
             return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
         }
 
+        public static void Set(object o, string name, object val)
+        {
+            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(o, val);
+        }
+
         public static object Call(object o, string name, params object[] args)
         {
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
