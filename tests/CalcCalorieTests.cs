@@ -258,6 +258,19 @@ namespace Tests
             Assert.Equal(new[] { "Масса должна быть целым положительным числом" }, refused);
             Assert.Equal(new[] { "Овсянка >> 150гр", "Борщ >> 200гр", "Гречка >> 50гр" }, Texts(Dishes(frm)));
 
+            // picking a dish leaves the catalogue as it is: a double-click on a folder renames nothing
+            bool renaming = false;
+            Ui.When<FormAddDish>(f =>
+            {
+                Select(Ui.Ctl<ListView>(f, "lv1"), 0);
+                var rename = Ui.When<FormEditValue>(v => { renaming = true; v.Close(); });
+                Ui.Call(f, "lv1_MouseDoubleClick", null, null);
+                rename.Dispose();
+                f.Close();
+            });
+            Click(frm, "tBtnAddDish_Click");
+            Assert.False(renaming);
+
             Dishes(frm).SelectedIndex = 0;
             Enter("-5", refused.Add);
             Click(frm, "mBtnEditRecDish_Click");

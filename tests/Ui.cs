@@ -21,10 +21,11 @@ namespace Tests
         }
 
         /// <summary>Runs act on the first visible open form of type T, polling from a WinForms timer.
-        /// A failing act closes the form instead of hanging, and Check reports it.</summary>
-        public static void When<T>(Action<T> act) where T : Form
+        /// A failing act closes the form instead of hanging, and Check reports it. Disposing the timer
+        /// returned stops the polling where no such form is to come.</summary>
+        public static Timer When<T>(Action<T> act) where T : Form
         {
-            When(f => f is T, f => act((T)f));
+            return When(f => f is T, f => act((T)f));
         }
 
         /// <summary>Answers the next message box, and hands what it said to text.</summary>
@@ -37,7 +38,7 @@ namespace Tests
             });
         }
 
-        static void When(Func<Form, bool> match, Action<Form> act)
+        static Timer When(Func<Form, bool> match, Action<Form> act)
         {
             Timer t = new Timer();
             t.Interval = 30;
@@ -73,6 +74,7 @@ namespace Tests
                 }
             };
             t.Start();
+            return t;
         }
 
         /// <summary>Drags row from to row to with the mouse, as a user reorders an EListBox; the pointer

@@ -233,6 +233,9 @@ namespace CalcCalorie
 
         private void lv1_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            // Folders are renamed only when editing; in selection mode the catalogue is read-only.
+            if (bAdd)
+                return;
             FormEditValue frm = new FormEditValue();
 
             editString = DishStorage.CurrentDb.Items[sInd1].Name;
@@ -453,9 +456,13 @@ namespace CalcCalorie
             ReFillDishLb();
         }
         #region ReorderList
+        /// <summary>
+        /// Dishes are dragged to another folder only when editing, not in selection mode.
+        /// </summary>
         private void lv2_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            lv2.DoDragDrop(lv2.SelectedItems, DragDropEffects.Move);
+            if (!bAdd)
+                lv2.DoDragDrop(lv2.SelectedItems, DragDropEffects.Move);
         }
 
         /// <summary>
