@@ -575,14 +575,14 @@ namespace Tests
                     cc.Text = v;
                     seen.Add(v + (cc.BackColor == System.Drawing.Color.LightCoral ? " refused" : " taken"));
                 }
-                foreach (string v in new[] { ",5", "5,", "-1", "2", "2,", "2,5", "" }) // 2,5 typed; empty keeps it
+                foreach (string v in new[] { ",5", "5,", "-1", "2", "2,", "2,0", "2,05", "" }) // 2,05 typed; empty keeps it
                 {
                     b.Text = v;
-                    seen.Add(v + (b.BackColor == System.Drawing.Color.LightCoral ? " refused" : " taken"));
+                    seen.Add(v + (b.BackColor == System.Drawing.Color.LightCoral ? " refused" : " taken") + (b.Text == v ? "" : " shown as " + b.Text));
                 }
                 g.Text = "2";
                 Ui.Ctl<CheckBox>(e, "chbxAutoCalcCc").Checked = true;
-                seen.Add(cc.Text); // 4 * 2.5 + 9 * 2
+                seen.Add(cc.Text); // 4 * 2.05 + 9 * 2
                 Ui.Ctl<TextBox>(e, "txbName").Text = "Уха";
                 Ui.Ctl<Button>(e, "btnOk").PerformClick();
             });
@@ -591,8 +591,8 @@ namespace Tests
             Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
             try { Assert.True(frm.ShowDialog(dir)); }
             finally { Thread.CurrentThread.CurrentCulture = culture; }
-            Assert.Equal(new[] { "abc refused", "0 refused", "55 taken", ",5 refused", "5, refused", "-1 refused", "2 taken", "2, refused", "2,5 taken", " taken", "28" }, seen);
-            Assert.Equal(new object[] { 28.0, 2.5, 2.0, -1.0 }, new object[] { frm.ReturnDish.CaloriesPer100, frm.ReturnDish.ProteinPer100, frm.ReturnDish.FatPer100, frm.ReturnDish.CarbsPer100 });
+            Assert.Equal(new[] { "abc refused", "0 refused", "55 taken", ",5 refused", "5, refused", "-1 refused", "2 taken", "2, refused", "2,0 taken", "2,05 taken", " taken", "26,2" }, seen);
+            Assert.Equal(new object[] { 26.2, 2.05, 2.0, -1.0 }, new object[] { frm.ReturnDish.CaloriesPer100, frm.ReturnDish.ProteinPer100, frm.ReturnDish.FatPer100, frm.ReturnDish.CarbsPer100 });
         }
     }
 }

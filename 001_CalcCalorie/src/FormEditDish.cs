@@ -202,14 +202,14 @@ namespace CalcCalorie
                     this.txbCc.ReadOnly = false;
                     this.txbCc.BackColor = System.Drawing.SystemColors.Window;
                 }
-                this.txbCc.Text = this.ReturnDish.CaloriesPer100.ToString();
+                this.SetTxb(this.txbCc, this.ReturnDish.CaloriesPer100);
                 if (this.ReturnDish.ProteinPer100 == -1)
                 {
                     this.txbB.Text = "";
                 }
                 else
                 {
-                    this.txbB.Text = this.ReturnDish.ProteinPer100.ToString();
+                    this.SetTxb(this.txbB, this.ReturnDish.ProteinPer100);
                 }
                 if (this.ReturnDish.FatPer100 == -1)
                 {
@@ -217,7 +217,7 @@ namespace CalcCalorie
                 }
                 else
                 {
-                    this.txbG.Text = this.ReturnDish.FatPer100.ToString();
+                    this.SetTxb(this.txbG, this.ReturnDish.FatPer100);
                 }
                 if (ReturnDish.CarbsPer100 == -1)
                 {
@@ -225,7 +225,7 @@ namespace CalcCalorie
                 }
                 else
                 {
-                    this.txbU.Text = this.ReturnDish.CarbsPer100.ToString();
+                    this.SetTxb(this.txbU, this.ReturnDish.CarbsPer100);
                 }
             }
             else//блюдо составное
@@ -267,6 +267,19 @@ namespace CalcCalorie
                 }
             }
             this.bSetField = false;
+        }
+
+        /// <summary>
+        /// Writes Val into Txb unless its text already reads as Val, so text being typed, such as
+        /// "1,0" on the way to "1,05", is not rewritten as "1".
+        /// </summary>
+        private void SetTxb(TextBox Txb, double Val)
+        {
+            double Val_;
+            if (Double.TryParse(Txb.Text, out Val_) == false || Val_ != Val)
+            {
+                Txb.Text = Val.ToString();
+            }
         }
 
         private void chbxAutoCalcCc_CheckedChanged(object sender, EventArgs e)
@@ -476,6 +489,7 @@ namespace CalcCalorie
             if (disposing && (components != null))
             {
                 components.Dispose();
+                frmEd.Dispose();
             }
             base.Dispose(disposing);
         }
