@@ -413,23 +413,28 @@ namespace CalcCalorie
         {
             EStream st = new EStream(fPath);
             st.OpenLoad();
-
-            // The version read from the file picks the reader; an unregistered version throws
-            // before any body data is read.
-            int ver = st.LoadInt();
-            int ind = -1;
-            for (int i = 0; i < funcList.Count; i++)
+            try
             {
-                if (funcList[i].Version == ver)
+                // The version read from the file picks the reader; an unregistered version throws
+                // before any body data is read.
+                int ver = st.LoadInt();
+                int ind = -1;
+                for (int i = 0; i < funcList.Count; i++)
                 {
-                    ind = i;
-                    break;
+                    if (funcList[i].Version == ver)
+                    {
+                        ind = i;
+                        break;
+                    }
                 }
+                if (ind == -1) throw new Exception("Не найдена функция для загрузки в версии " + ver.ToString());
+                funcList[ind].func(st);
+                return ver;
             }
-            if (ind == -1) throw new Exception("Не найдена функция для загрузки в версии " + ver.ToString());
-            funcList[ind].func(st);
-            st.Close();
-            return ver;
+            finally
+            {
+                st.Close();
+            }
         }
         #endregion
 

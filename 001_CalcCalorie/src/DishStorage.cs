@@ -107,19 +107,25 @@ namespace CalcCalorie
 
             EStream st = new EStream(fPath);
             st.OpenLoad();
-            // The format version comes before any item data; every other value is read after it.
-            int actVer = st.LoadInt();
-            switch (actVer)
+            try
             {
-                case 4:
-                    LoadDB4(st);
-                    break;
+                // The format version comes before any item data; every other value is read after it.
+                int actVer = st.LoadInt();
+                switch (actVer)
+                {
+                    case 4:
+                        LoadDB4(st);
+                        break;
 
-                default:
-                    // The stream is not closed when this throws.
-                    throw new Exception("Невозможно загрузить базу данных, так как версия не поддерживается");
+                    default:
+                        throw new Exception("Невозможно загрузить базу данных, так как версия не поддерживается");
+                }
             }
-            st.Close();
+            finally
+            {
+                // Closed also when the version or the data cannot be read.
+                st.Close();
+            }
 
             // Returns the static field that LoadDB4 just set, so the result is shared with
             // CurrentDb.
@@ -153,17 +159,23 @@ namespace CalcCalorie
 
             EStream st = new EStream(fPath);
             st.OpenLoad();
-            int actVer = st.LoadInt();
-            switch (actVer)
+            try
             {
-                case 4:
-                    LoadDish4(st);
-                    break;
+                int actVer = st.LoadInt();
+                switch (actVer)
+                {
+                    case 4:
+                        LoadDish4(st);
+                        break;
 
-                default:
-                    throw new Exception("Невозможно загрузить отдельное блюдо, так как версия не поддерживается");
+                    default:
+                        throw new Exception("Невозможно загрузить отдельное блюдо, так как версия не поддерживается");
+                }
             }
-            st.Close();
+            finally
+            {
+                st.Close();
+            }
 
             return retDish;
         }
