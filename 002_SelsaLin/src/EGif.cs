@@ -71,6 +71,7 @@ namespace SelsaLin {
     /// Delays of the frames in milliseconds. The property holds four bytes per frame; multiplying by 10
     /// turns GIF hundredths of a second into milliseconds, e.g. 5 becomes 50. Where it holds only
     /// the active frame's delay (libgdiplus), each frame is selected and its own four bytes are read.
+    /// A delay of 0 is taken as 10, the shortest a GIF states, so that Run's loop moves on in time.
     /// </summary>
     internal static int[] FrameDelays(Image img, int FrameCount) {
       byte[] ByteArr = img.GetPropertyItem(0x5100).Value;
@@ -81,7 +82,7 @@ namespace SelsaLin {
           img.SelectActiveFrame(FrameDimension.Time, i);
           ByteArr = img.GetPropertyItem(0x5100).Value;
         }
-        delay[i] = (int)BitConverter.ToUInt32(ByteArr, ActiveOnly ? 0 : i * 4) * 10;
+        delay[i] = Math.Max((int)BitConverter.ToUInt32(ByteArr, ActiveOnly ? 0 : i * 4), 1) * 10;
       }
       return delay;
     }
