@@ -353,7 +353,13 @@ namespace SelsaLin {
 			if (Width > 0 && im.Width > 0 && im.Height > 0) {
 				int h = Itm.Count * stepY + 1;
 				im.Height = h;
+				// The old bitmap and its Graphics, if any yet, are let go once the new ones are in place.
+				Image old = im.Image;
 				im.Image = new Bitmap(im.Width, h);
+				if (old != null)
+					old.Dispose();
+				if (gr != null)
+					gr.Dispose();
 				gr = Graphics.FromImage(im.Image);
 			}
 		}
