@@ -338,6 +338,7 @@ namespace SelsaLin
                 }
                 if (!breplaced) // Если не было сращения записей
                 {
+                    if (!bMove) srsitem = Copy(srsitem, destDir); //при копировании в каталог идет копия записи
                     srsitem.Parent = destDir; //переносимому элементу присваивается новый родитель
                     destDir.Items.Add(srsitem); //Добавляется в новый каталог
                 }
@@ -357,6 +358,24 @@ namespace SelsaLin
                 }
             }
             return ret;
+        }
+
+        /// <summary>
+        /// Копия записи со всеми внутренними записями: запись сохраняется во временный файл и загружается из него через LoadRec
+        /// </summary>
+        /// <param name="item">Копируемая запись</param>
+        /// <param name="Parent">Родительская запись копии</param>
+        private static DBItem Copy(DBItem item, DBItem Parent)
+        {
+            EStream st = new EStream(System.IO.Path.GetTempFileName());
+            st.OpenSave();
+            item.Save(st);
+            st.Close();
+            st.OpenLoad();
+            DBItem copy = LoadRec(st, item.Ext, Parent);
+            st.Close();
+            System.IO.File.Delete(st.FPath);
+            return copy;
         }
         #endregion
     }
