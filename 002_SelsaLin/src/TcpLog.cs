@@ -37,9 +37,8 @@ namespace SelsaLin {
         '.' + now.Millisecond.ToString("000") +
         " *** " + s;
       Log.Add(s);
-      // Because the test uses >=, at most MaxSizeLog-1 entries remain after an add, e.g. 99 for
-      // 100.
-      while (Log.Count >= MaxSizeLog)
+      // The oldest entries go, so at most MaxSizeLog entries remain after an add, e.g. 100 for 100.
+      while (Log.Count > MaxSizeLog)
         Log.RemoveAt(0);
     }
 
