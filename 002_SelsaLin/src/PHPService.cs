@@ -216,7 +216,7 @@ namespace SelsaLin
         // генерация строки параметра POST метода
         public static string GetPostParam(string ParamName, string ValueString)
         {
-            return "&" + ParamName + "=" + ValueString.Replace("&", "%26").Replace("+", "%2B");
+            return "&" + ParamName + "=" + ValueString.Replace("%", "%25").Replace("&", "%26").Replace("+", "%2B");
         }
 
         // выполнение таймера
@@ -234,6 +234,8 @@ namespace SelsaLin
                     {
                         th.Abort();
                         th = null;
+                        // запрос снимается с очереди здесь: прерванный поток результата не пишет
+                        PostStrList.RemoveAt(0);
 
                         // выдаем ошибку
                         OnErrorResp(new ErrEventArgs(ErrorAnswer.ErrorConnect, "ТАЙМАУТ (10 секунд)"));
@@ -280,6 +282,7 @@ namespace SelsaLin
             {
                 OnErrorResp(new ErrEventArgs(ErrorAnswer.ErrorProcessing, "Ошибка компонента PHPService: " + err.Message + "\r\nТрассировка: " + err.StackTrace));
                 dtTimeOut = DateTime.MaxValue;
+                connRes = CommResult.None;
                 PostStrList.RemoveAt(0);
             }
             // запускаем таймер  повторно
@@ -303,6 +306,7 @@ namespace SelsaLin
             if (strL.Count < 2)
             {
                 OnErrorResp(new ErrEventArgs(ErrorAnswer.ErrorServer, "Невозможно разобрать ответ: " + answer));
+                return;
             }
 
             // смотрим какой первый элемент
@@ -387,6 +391,8 @@ namespace SelsaLin
             }
             catch (Exception e)
             {
+                // поток, прерванный по таймауту, результата не пишет: запрос уже снят с очереди
+                if ((Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0) return;
                 lock (locker)
                 {
                     connEx = e;
@@ -409,6 +415,8 @@ namespace SelsaLin
             }
             catch (Exception e)
             {
+                // поток, прерванный по таймауту, результата не пишет: запрос уже снят с очереди
+                if ((Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0) return;
                 lock (locker)
                 {
                     connEx = e;
@@ -451,14 +459,10 @@ namespace SelsaLin
             this.tmr.Start();
         }
 
-        // очистка ресурсов
+        // очистка ресурсов: через Component.Dispose, как и из контейнера
         public void Dispose()
         {
-            if (th != null && th.ThreadState == ThreadState.Running)
-            {
-                th.Abort();
-            }
-            this.tmr.Dispose();
+            base.Dispose();
         }
 
         // класс для ответа
@@ -507,6 +511,15 @@ namespace SelsaLin
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                // поток ждущий ответа сервиса тоже жив, но не Running
+                if (th != null && th.IsAlive)
+                {
+                    th.Abort();
+                }
+                this.tmr.Dispose();
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
