@@ -367,11 +367,11 @@ namespace TanksDesk
                         break;
                 }
             }
-            if (FlagOver1)
+            if (GameOver1)
             {
                 gr.DrawImage(Bmps.GameOver1, 200, GameOverY);
             }
-            if (FlagOver2)
+            if (GameOver2)
             {
                 gr.DrawImage(Bmps.GameOver2, 200, GameOverY);
             }

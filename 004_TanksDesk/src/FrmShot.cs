@@ -78,6 +78,10 @@ namespace TanksDesk
 				{
 					components.Dispose();
 				}
+				fnt.Dispose();
+				fntShot.Dispose();
+				pnShot.Dispose();
+				im.Image.Dispose();
 			}
 			base.Dispose(disposing);
 		}
